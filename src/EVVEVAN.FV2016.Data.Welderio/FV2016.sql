@@ -13,7 +13,7 @@ CREATE TABLE FV2016_Parties (
     Letter NVARCHAR(2),
     Name NVARCHAR(100),
     PartyLeaderId INT,
-    PartySizeOrder INT NOT
+    PartySizeOrder INT
 )
 GO
 CREATE TABLE FV2016_Candidates (
@@ -58,7 +58,7 @@ CREATE TABLE FV2016_Candidates (
     Points INT,
     Hits INT,
     DateAdded DATETIME,
-    DateModified DATETIME NOT
+    DateModified DATETIME
 )
 GO
 CREATE TABLE FV2016_Answers (
@@ -67,7 +67,7 @@ CREATE TABLE FV2016_Answers (
     CandidateID INT,
     AnswerIndex INT,
     Text NVARCHAR(2000),
-    Importance INT NOT
+    Importance INT
 )
 GO
 CREATE PROCEDURE FV2016_Questions_Get_15_questions AS
