@@ -21,9 +21,8 @@ namespace EVVEVAN.FV2016.Data.Welderio
         {
             using (IDbConnection conn = base.GetConnection())
             {
-                var result = conn.Query<Question>(sql: _electionName + "_Questions_Get_15_questions",
+                return conn.Query<Question>(sql: _electionName + "_Questions_Get_15_questions",
                     param: null, transaction: null, buffered: true, commandTimeout: null, commandType: CommandType.StoredProcedure).ToList();
-                return result;
             }
         }
 
@@ -31,10 +30,9 @@ namespace EVVEVAN.FV2016.Data.Welderio
         {
             using (IDbConnection conn = base.GetConnection())
             {
-                var result = conn.Query<Answer>(sql: _electionName + "_Answers_GetbyCandidateId_15_answers", 
+                return conn.Query<Answer>(sql: _electionName + "_Answers_GetbyCandidateId_15_answers", 
                     param: new {candidateId = candidateId },
-                    transaction: null, buffered: true, commandTimeout: null, commandType: CommandType.StoredProcedure);
-                return result.ToList();
+                    transaction: null, buffered: true, commandTimeout: null, commandType: CommandType.StoredProcedure).ToList();
             }
         }
 
@@ -42,10 +40,9 @@ namespace EVVEVAN.FV2016.Data.Welderio
         {
             using (IDbConnection conn = base.GetConnection())
             {
-                var result = conn.Query<BasicCandidate>(sql: _electionName + "_Candidates_GetAllActives_15_answers",
+                return conn.Query<BasicCandidate>(sql: _electionName + "_Candidates_GetAllActives_15_answers",
                     param: null,
                     transaction: null, buffered: true, commandTimeout: null, commandType: CommandType.StoredProcedure).ToList();
-                return result;
             }
         }
 
@@ -53,10 +50,9 @@ namespace EVVEVAN.FV2016.Data.Welderio
         {
             using (IDbConnection conn = base.GetConnection())
             {
-                var result = conn.Query<BasicCandidate>(sql: _electionName + "_Candidates_GetAllActivesIndependants",
+                return conn.Query<BasicCandidate>(sql: _electionName + "_Candidates_GetAllActivesIndependants",
                     param: null,
                     transaction: null, buffered: true, commandTimeout: null, commandType: CommandType.StoredProcedure).ToList();
-                return result;
             }
         }
 
@@ -64,10 +60,9 @@ namespace EVVEVAN.FV2016.Data.Welderio
         {
             using (IDbConnection conn = base.GetConnection())
             {
-                var result = conn.Query<Candidate>(sql: _electionName + "_GetCandidateById_15_answers",
+                return conn.Query<Candidate>(sql: _electionName + "_GetCandidateById_15_answers",
                     param: new { id = id },
                     transaction: null, buffered: true, commandTimeout: null, commandType: CommandType.StoredProcedure).FirstOrDefault();
-                return result;
             }
         }
 
@@ -75,10 +70,9 @@ namespace EVVEVAN.FV2016.Data.Welderio
         {
             using (IDbConnection conn = base.GetConnection())
             {
-                var result = conn.Query<Party>(sql: _electionName + "_GetParties",
+                return conn.Query<Party>(sql: _electionName + "_GetParties",
                     param: null,
                     transaction: null, buffered: true, commandTimeout: null, commandType: CommandType.StoredProcedure);
-                    return result;
             }
         }
 
@@ -86,10 +80,9 @@ namespace EVVEVAN.FV2016.Data.Welderio
         {
             using (IDbConnection conn = base.GetConnection())
             {
-                var result = conn.Query<Party>(sql: _electionName + "_GetPartyById",
+                return conn.Query<Party>(sql: _electionName + "_GetPartyById",
                     param: new { id = id },
                     transaction: null, buffered: true, commandTimeout: null, commandType: CommandType.StoredProcedure).FirstOrDefault();
-                    return result;
             }
         }
     }
